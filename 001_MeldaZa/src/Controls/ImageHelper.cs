@@ -1,0 +1,63 @@
+using ImageMagick;
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace MeldaZa.Controls
+{
+    public static class ImageHelper
+    {
+        public static async Task<System.Drawing.Image> GetImageFromUrlAsync(string url)
+        {
+            try
+            {
+                using (HttpClient client = new HttpClient())
+                {
+                    byte[] imageBytes = await client.GetByteArrayAsync(url);
+                    using (var image = new MagickImage(imageBytes))
+                    {
+                        using (var stream = new MemoryStream())
+                        {
+                            image.Format = MagickFormat.Png;
+
+                            image.Write(stream);
+
+                            // Reset the memory stream position for .NET
+                            stream.Position = 0;
+
+                            // Convert to .NET system drawing image
+                            return System.Drawing.Image.FromStream(stream);
+                        }                        
+                    }                    
+                }
+
+            }
+            catch (Exception)
+            {
+                return GetImageFromUrl_Raw(url);
+            }
+        }
+
+
+        public static System.Drawing.Image GetImageFromUrl_Raw(string url)
+        {
+            try
+            {
+                using (System.Net.WebResponse webResponse = System.Net.WebRequest.Create(url).GetResponse())
+                {
+                    using (Stream responseStream = webResponse.GetResponseStream())
+                    {
+                        return System.Drawing.Image.FromStream(responseStream);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        
+    }
+}

@@ -1,0 +1,7 @@
+namespace MeldaZa.Enums
+{
+    /// <summary>
+    /// First-time setup outcomes; Success is the default value zero.
+    /// </summary>
+    public enum SetupStatus { Success, Cancel, Skip }
+}

@@ -1,0 +1,7 @@
+namespace MeldaZa.Views.Widgets
+{
+    /// <summary>
+    /// Display choices; Text is the default value zero.
+    /// </summary>
+    public enum DisplayType { Text, Object }
+}
