@@ -934,6 +934,7 @@ namespace TordaNex.Components.Grid
         // Handle Row Painting Event
         protected virtual void OnRowPrePaint(object sender, DataGridViewRowPrePaintEventArgs e)
         {
+            RowPrePaint?.Invoke(this, e);
         }
 
         // Handle Event Row Paint Event Raised
