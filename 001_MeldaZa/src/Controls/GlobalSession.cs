@@ -12,7 +12,7 @@ namespace MeldaZa.Controls
 {
     public class GlobalSession 
     {
-        private static readonly string config_file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.SystemX86), "torbetec_service.ini");
+        internal static readonly string config_file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.SystemX86), "torbetec_service.ini");
         public static String ClientID = "";
         public static String DEVICEID = "";
         public static String CO = "";

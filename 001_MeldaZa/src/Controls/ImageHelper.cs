@@ -2,12 +2,29 @@ using ImageMagick;
 using System;
 using System.IO;
 using System.Net.Http;
+using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 
 namespace MeldaZa.Controls
 {
     public static class ImageHelper
     {
+        [DllImport("libdl.so.2")]
+        private static extern IntPtr dlopen(string file, int mode);
+
+        /// <summary>
+        /// Under Mono on Linux the Magick native library carries its own GLib. Opened with
+        /// RTLD_NOW | RTLD_DEEPBIND before Magick.NET asks for it, it binds to that copy instead of
+        /// the system GLib that System.Drawing has already loaded, which would abort the process.
+        /// </summary>
+        static ImageHelper()
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+                return;
+            foreach (string native in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "libMagick.Native-*.so"))
+                dlopen(native, 2 | 8);
+        }
+
         public static async Task<System.Drawing.Image> GetImageFromUrlAsync(string url)
         {
             try

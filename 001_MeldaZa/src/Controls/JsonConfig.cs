@@ -136,7 +136,7 @@ namespace MeldaZa.Controls
                     {
                         if (section.ContainsKey(settingName))
                         {
-                            section[settingName].Remove();
+                            section.Remove(settingName);
                         }
                     }
 

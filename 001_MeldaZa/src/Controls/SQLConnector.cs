@@ -5,7 +5,6 @@ using System.Xml;
 
 
 using MeldaZa.Models;
-using MeldaZa.Data;
 
 namespace MeldaZa.Controls {
     /// <summary>

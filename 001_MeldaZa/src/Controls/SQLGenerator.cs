@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using MeldaZa.Data;
 using MeldaZa.Models;
 
 namespace MeldaZa.Controls {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Text;
 using MeldaZa.Models;
-using MeldaZa.Data;
 
 namespace MeldaZa.Controls {
     /// <summary>

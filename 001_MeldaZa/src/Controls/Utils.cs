@@ -1,4 +1,3 @@
-using models;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -987,7 +986,7 @@ namespace MeldaZa.Controls
             return sRet;
         }
 
-        public static int Object2Int(object obj)
+        public static int Object2Int(this object obj)
         {
             int sRet = 0;
             if (obj != null)
