@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts (start) or stops (stop) what the tests and a hand run need, all on 127.0.0.1:
-# Xvfb on :99. Each PID is kept in $STATE and stopped by it.
+# Xvfb on :99; sshd for SFTP on 2222 and pyftpdlib for FTP on 2121, both for the user zalvo
+# (password zalvo-pass) whose site tree is /home/zalvo/site. Each PID is kept in $STATE.
 set -u
 STATE=${STATE:-/tmp/zalvonor-servers}
 cd "$(dirname "$0")/.."
@@ -12,6 +13,44 @@ start() {
     Xvfb :99 -screen 0 1280x1024x24 -nolisten tcp -noreset > "$STATE/xvfb.log" 2>&1 &
     echo $! > "$STATE/xvfb.pid"
     for _ in $(seq 1 50); do [ -e /tmp/.X11-unix/X99 ] && break; sleep 0.1; done
+
+    # The site the mirror tests read: every kind of top folder, files and a nested folder.
+    id zalvo > /dev/null 2>&1 || useradd -m -s /bin/bash zalvo
+    echo 'zalvo:zalvo-pass' | chpasswd
+    site=/home/zalvo/site
+    rm -rf "$site"
+    for f in App/index.php App/Http/Controllers/Home.php css/site.css font/a.woff img/logo.svg js/app.js \
+        public/index.html vendor/lib/autoload.php EXE/setup.exe OTHERFILES/notes.txt qrcodes/q1.png RAR/old.rar docs/readme.txt; do
+        mkdir -p "$site/$(dirname "$f")"
+        echo "content of $f" > "$site/$f"
+    done
+    echo "top file" > "$site/robots.txt"
+    chown -R zalvo:zalvo /home/zalvo
+
+    # SFTP: OpenSSH's sshd with its own ed25519 host key and config.
+    mkdir -p /run/sshd && chmod 0755 /run/sshd
+    rm -f "$STATE"/ssh_host_ed25519_key*
+    ssh-keygen -q -t ed25519 -N '' -f "$STATE/ssh_host_ed25519_key"
+    cat > "$STATE/sshd_config" <<CONF
+ListenAddress 127.0.0.1
+Port 2222
+HostKey $STATE/ssh_host_ed25519_key
+PidFile $STATE/sshd.run
+PasswordAuthentication yes
+KbdInteractiveAuthentication no
+PubkeyAuthentication no
+UsePAM no
+AllowUsers zalvo
+Subsystem sftp internal-sftp
+ForceCommand internal-sftp
+CONF
+    /usr/sbin/sshd -D -e -f "$STATE/sshd_config" > "$STATE/sshd.log" 2>&1 &
+    echo $! > "$STATE/sshd.pid"
+
+    # FTP: pyftpdlib rooted at the site, passive ports on loopback.
+    /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 2121 -u zalvo -P zalvo-pass -d "$site" -r 30000-30100 -w > "$STATE/ftp.log" 2>&1 &
+    echo $! > "$STATE/ftp.pid"
+    wait_port 2222 && wait_port 2121
 }
 
 stop() {

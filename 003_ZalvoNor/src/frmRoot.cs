@@ -481,11 +481,11 @@ namespace ZalvoNor {
                                 }
 
                                 if (valid_directories.Length == 0 || valid_directories.Contains(item.Name.ToLower().Trim())) {
-                                    if (!item.FullName.Contains("/EXE/") &&
-                                        !item.FullName.Contains("/OTHERFILES/") &&
-                                        !item.FullName.Contains("/qrcodes/") &&
-                                        !item.FullName.Contains("/vendor/") &&
-                                        !item.FullName.Contains("/RAR/")) {
+                                    if (!(item.FullName + "/").Contains("/EXE/") &&
+                                        !(item.FullName + "/").Contains("/OTHERFILES/") &&
+                                        !(item.FullName + "/").Contains("/qrcodes/") &&
+                                        !(item.FullName + "/").Contains("/vendor/") &&
+                                        !(item.FullName + "/").Contains("/RAR/")) {
 
                                         valid_dirs.Add(item.FullName);
                                         logView(trigger, "[FTP Process].." + item.FullName, "PREPARING");
@@ -539,7 +539,7 @@ namespace ZalvoNor {
 
                                         try {
                                             if (this.IsHandleCreated) {
-                                                this.BeginInvoke((System.Action)(() => {
+                                                this.Invoke((System.Action)(() => {
                                                     try {
                                                         if (trigger != null) {
                                                             int idx = list_log.Items.IndexOf(trigger);
