@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Starts (start) or stops (stop) what the tests and a hand run need, all on 127.0.0.1:
 # Xvfb on :99; sshd for SFTP on 2222 and pyftpdlib for FTP on 2121, both for the user zalvo
-# (password zalvo-pass) whose site tree is /home/zalvo/site. Each PID is kept in $STATE.
+# (password zalvo-pass) whose site tree is /home/zalvo/site; MariaDB on 3306 with the database
+# zalvo_test for the user zalvo (password zalvo-pass). Each PID is kept in $STATE.
 set -u
 STATE=${STATE:-/tmp/zalvonor-servers}
 cd "$(dirname "$0")/.."
@@ -50,7 +51,14 @@ CONF
     # FTP: pyftpdlib rooted at the site, passive ports on loopback.
     /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 2121 -u zalvo -P zalvo-pass -d "$site" -r 30000-30100 -w > "$STATE/ftp.log" 2>&1 &
     echo $! > "$STATE/ftp.pid"
-    wait_port 2222 && wait_port 2121
+
+    # MariaDB, without systemd, its data in $STATE.
+    mariadb-install-db --user=root --datadir="$STATE/mysql" --auth-root-authentication-method=socket > "$STATE/mysql-install.log" 2>&1
+    mariadbd --user=root --datadir="$STATE/mysql" --bind-address=127.0.0.1 --skip-name-resolve --port=3306 --socket="$STATE/mysqld.sock" \
+        --pid-file="$STATE/mysqld.run" > "$STATE/mysqld.log" 2>&1 &
+    echo $! > "$STATE/mysqld.pid"
+    wait_port 2222 && wait_port 2121 && wait_port 3306
+    mariadb --socket="$STATE/mysqld.sock" -u root -e "CREATE DATABASE IF NOT EXISTS zalvo_test; CREATE USER IF NOT EXISTS 'zalvo'@'127.0.0.1' IDENTIFIED BY 'zalvo-pass'; GRANT ALL ON zalvo_test.* TO 'zalvo'@'127.0.0.1';"
 }
 
 stop() {
