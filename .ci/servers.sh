@@ -2,7 +2,8 @@
 # Starts (start) or stops (stop) what the tests and a hand run need, all on 127.0.0.1:
 # Xvfb on :99; sshd for SFTP on 2222 and pyftpdlib for FTP on 2121, both for the user zalvo
 # (password zalvo-pass) whose site tree is /home/zalvo/site; MariaDB on 3306 with the database
-# zalvo_test for the user zalvo (password zalvo-pass). Each PID is kept in $STATE.
+# zalvo_test for the user zalvo (password zalvo-pass); the SQL Server stand-in (stubs/SqlServer)
+# on 1433 with 001_MeldaZa/src/schema.sql loaded. Each PID is kept in $STATE.
 set -u
 STATE=${STATE:-/tmp/zalvonor-servers}
 cd "$(dirname "$0")/.."
@@ -57,7 +58,12 @@ CONF
     mariadbd --user=root --datadir="$STATE/mysql" --bind-address=127.0.0.1 --skip-name-resolve --port=3306 --socket="$STATE/mysqld.sock" \
         --pid-file="$STATE/mysqld.run" > "$STATE/mysqld.log" 2>&1 &
     echo $! > "$STATE/mysqld.pid"
-    wait_port 2222 && wait_port 2121 && wait_port 3306
+
+    # SQL Server stand-in: a TDS listener on SQLite, the MeldaZa schema run once at start.
+    dotnet build stubs/SqlServer -nologo -v q -clp:ErrorsOnly -o "$STATE/sqlserver" > "$STATE/sqlserver-build.log" 2>&1 || cat "$STATE/sqlserver-build.log"
+    dotnet "$STATE/sqlserver/SqlServer.dll" 1433 001_MeldaZa/src/schema.sql "$STATE/sqlserver.db" > "$STATE/sqlserver.log" 2>&1 &
+    echo $! > "$STATE/sqlserver.pid"
+    wait_port 2222 && wait_port 2121 && wait_port 3306 && wait_port 1433
     mariadb --socket="$STATE/mysqld.sock" -u root -e "CREATE DATABASE IF NOT EXISTS zalvo_test; CREATE USER IF NOT EXISTS 'zalvo'@'127.0.0.1' IDENTIFIED BY 'zalvo-pass'; GRANT ALL ON zalvo_test.* TO 'zalvo'@'127.0.0.1';"
 }
 
