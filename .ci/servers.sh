@@ -3,7 +3,8 @@
 # Xvfb on :99; sshd for SFTP on 2222 and pyftpdlib for FTP on 2121, both for the user zalvo
 # (password zalvo-pass) whose site tree is /home/zalvo/site; MariaDB on 3306 with the database
 # zalvo_test for the user zalvo (password zalvo-pass); the SQL Server stand-in (stubs/SqlServer)
-# on 1433 with 001_MeldaZa/src/schema.sql loaded. Each PID is kept in $STATE.
+# on 1433 with 001_MeldaZa/src/schema.sql loaded; the service host stand-in (stubs/ServiceHost)
+# on 8780. Each PID is kept in $STATE.
 set -u
 STATE=${STATE:-/tmp/zalvonor-servers}
 cd "$(dirname "$0")/.."
@@ -63,7 +64,12 @@ CONF
     dotnet build stubs/SqlServer -nologo -v q -clp:ErrorsOnly -o "$STATE/sqlserver" > "$STATE/sqlserver-build.log" 2>&1 || cat "$STATE/sqlserver-build.log"
     dotnet "$STATE/sqlserver/SqlServer.dll" 1433 001_MeldaZa/src/schema.sql "$STATE/sqlserver.db" > "$STATE/sqlserver.log" 2>&1 &
     echo $! > "$STATE/sqlserver.pid"
-    wait_port 2222 && wait_port 2121 && wait_port 3306 && wait_port 1433
+
+    # Service host stand-in: answers the set-up test and the push relay.
+    dotnet build stubs/ServiceHost -nologo -v q -clp:ErrorsOnly -o "$STATE/servicehost" > "$STATE/servicehost-build.log" 2>&1 || cat "$STATE/servicehost-build.log"
+    dotnet "$STATE/servicehost/ServiceHost.dll" 8780 > "$STATE/servicehost.log" 2>&1 &
+    echo $! > "$STATE/servicehost.pid"
+    wait_port 2222 && wait_port 2121 && wait_port 3306 && wait_port 1433 && wait_port 8780
     mariadb --socket="$STATE/mysqld.sock" -u root -e "CREATE DATABASE IF NOT EXISTS zalvo_test; CREATE USER IF NOT EXISTS 'zalvo'@'127.0.0.1' IDENTIFIED BY 'zalvo-pass'; GRANT ALL ON zalvo_test.* TO 'zalvo'@'127.0.0.1';"
 }
 
