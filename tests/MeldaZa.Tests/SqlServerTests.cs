@@ -21,6 +21,8 @@ namespace MeldaZa.Tests
     public class SqlServerTests
     {
         private readonly string co = "C" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        // Numbers the look-ups search by, unique to this run: the stand-in's database outlives it.
+        private readonly int unique = new Random().Next(100000, 999999);
 
         private void Connect(bool gsm = false)
         {
@@ -100,10 +102,10 @@ namespace MeldaZa.Tests
             Insert("STKDEPT", "CO", co, "DEPTCODE", "FR", "DESCRIPTION", "Fruit", "DEFGP", 12.5m);
             Insert("APPPROMOTIONS", "APPID", co, "PROMOTIONTYPE", "P", "PROMOTION", "PR1");
             Insert("APPBANNERS", "APPID", "A", "CODE", co, "DESCRIPTION", "Banner");
-            Insert("APPWIDGETLIST", "DESCRIPTION", co, "LINE", 77, "PAGE", "HOME");
+            Insert("APPWIDGETLIST", "DESCRIPTION", co, "LINE", unique, "PAGE", "HOME");
             Insert("appNews", "CODE", co, "TITLE", "News");
             Insert("POSVIPCompetition", "CODE", co, "TITLE", "Win", "ENTRY_POINTS", 5);
-            Insert("POSVIPCompetitionEntry", "COMPETITION_CODE", co, "ENTRYNO", 4242, "VIPNO", 9, "POINTS", 3);
+            Insert("POSVIPCompetitionEntry", "COMPETITION_CODE", co, "ENTRYNO", unique, "VIPNO", 9, "POINTS", 3);
             Insert("POSVIPRewardHdr", "CO", co, "BRANCH", "B1", "VIPREWARDCODE", "RW", "DESCRIPTION", "Reward");
             Insert("STKVarPromHdr", "CO", co, "BRANCH", "B1", "VARPROMNO", "VP", "DESCRIPTION", "Var");
             Insert("STKCprHdr", "CO", co, "BRANCH", "B1", "CPRNO", "CP", "DESCRIPTION", "Rule");
@@ -119,15 +121,15 @@ namespace MeldaZa.Tests
             Assert.Null(DBUTILITY.GetappPROMOTION(co, "Q", "PR1"));
             Assert.Equal("Banner", DBUTILITY.GetAppBanner(co).DESCRIPTION);
             Assert.Null(DBUTILITY.GetAppBanner(co + "X"));
-            AppWidget byLine = DBUTILITY.GetAppWidget_ByLine(77);
+            AppWidget byLine = DBUTILITY.GetAppWidget_ByLine(unique);
             Assert.Equal("HOME", byLine.PAGE);
             Assert.Equal(co, DBUTILITY.GetAppWidget(byLine.RECID).DESCRIPTION);
             Assert.Null(DBUTILITY.GetAppWidget(-5));
             Assert.Equal("News", DBUTILITY.GetNews(co).TITLE);
             Assert.Null(DBUTILITY.GetNews(co + "X"));
             Assert.Equal(5, DBUTILITY.GetVIPCompetition(co).ENTRY_POINTS);
-            Assert.Equal(9, DBUTILITY.GetVIPCompetitionEntry("4242").VIPNO);
-            Assert.Null(DBUTILITY.GetVIPCompetitionEntry("4243"));
+            Assert.Equal(9, DBUTILITY.GetVIPCompetitionEntry(unique.ToString()).VIPNO);
+            Assert.Null(DBUTILITY.GetVIPCompetitionEntry((unique + 1).ToString()));
             Assert.Equal("Reward", DBUTILITY.GetVIPREWARDHDR(co, "B1", "RW").DESCRIPTION);
             Assert.Null(DBUTILITY.GetVIPREWARDHDR(co, "B2", "RW"));
             Assert.Equal("Var", DBUTILITY.GetSTKVARPROMHDR(co, "B1", "VP").DESCRIPTION);

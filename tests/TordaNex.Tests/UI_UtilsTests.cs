@@ -91,6 +91,28 @@ namespace TordaNex.Tests
         }
 
         [Fact]
+        public void DB_readers_map_a_row_from_the_SQL_Server_stand_in()
+        {
+            // The stand-in that .ci/servers.sh starts on 127.0.0.1:1433.
+            using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection("Server=127.0.0.1,1433;User Id=sa;Password=pw"))
+            {
+                connection.Open();
+                System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("SELECT 'Yes' AS [FLAG], 'false' AS [OFF], '12.5' AS [AMOUNT], NULL AS [EMPTY], 9000000000 AS [BIG]", connection);
+                using (System.Data.SqlClient.SqlDataReader reader = command.ExecuteReader())
+                {
+                    Assert.True(reader.Read());
+                    Assert.Equal(1, UI_Utils.DBInt(reader, "FLAG"));
+                    Assert.Equal(0, UI_Utils.DBInt(reader, "OFF"));
+                    Assert.Equal(12.5m, UI_Utils.DBDecimal(reader, "AMOUNT"));
+                    Assert.Equal("", UI_Utils.DBString(reader, "EMPTY"));
+                    Assert.Equal(0L, UI_Utils.DBLong(reader, "EMPTY"));
+                    Assert.Equal(9000000000L, UI_Utils.DBLong(reader, "BIG"));
+                    Assert.Equal("", UI_Utils.DBString(reader, "NO_SUCH_COLUMN"));
+                }
+            }
+        }
+
+        [Fact]
         public void WriteLog_appends_entries_to_the_day_file()
         {
             string file = @"C:\Logs\Log-" + DateTime.Today.ToString("yyyy-MM-dd") + ".txt";
