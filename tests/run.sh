@@ -3,7 +3,7 @@
 # runner (an X display must be up: see .ci/servers.sh). Ends with "N passed, N failed".
 set -u
 cd "$(dirname "$0")/.."
-runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+runner="$(dotnet nuget locals global-packages -l | sed "s/^global-packages: //")/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 out=tests/results
 rm -rf "$out" && mkdir -p "$out"
 if ! dotnet build ZalvoNor.sln -nologo -v q -clp:ErrorsOnly; then
