@@ -264,17 +264,10 @@ public static class SqlText
     public static List<string> SplitTop(string sql, char separator)
     {
         List<string> parts = new List<string>();
-        int depth = 0, start = 0;
-        for (int i = 0; i < sql.Length; i++)
+        int start = 0;
+        foreach ((int i, int depth) in Outside(sql, 0))
         {
-            char c = sql[i];
-            if (c == '\'' || c == '"' || c == '[')
-                i = Skip(sql, i);
-            else if (c == '(')
-                depth++;
-            else if (c == ')')
-                depth--;
-            else if (c == separator && depth == 0)
+            if (sql[i] == separator && depth == 0)
             {
                 parts.Add(sql.Substring(start, i - start));
                 start = i + 1;
@@ -287,15 +280,9 @@ public static class SqlText
     /// <summary>The index of the parenthesis that closes the one at open.</summary>
     public static int Closing(string sql, int open)
     {
-        int depth = 0;
-        for (int i = open; i < sql.Length; i++)
+        foreach ((int i, int depth) in Outside(sql, open))
         {
-            char c = sql[i];
-            if (c == '\'' || c == '"' || c == '[')
-                i = Skip(sql, i);
-            else if (c == '(')
-                depth++;
-            else if (c == ')' && --depth == 0)
+            if (sql[i] == ')' && depth == 0)
                 return i;
         }
         throw new InvalidOperationException("Incorrect syntax: unclosed parenthesis.");
@@ -304,20 +291,35 @@ public static class SqlText
     /// <summary>Splits "A ELSE B" at the first ELSE outside quotes and parentheses.</summary>
     public static (string, string) SplitElse(string sql)
     {
-        int depth = 0;
-        for (int i = 0; i < sql.Length; i++)
+        foreach ((int i, int depth) in Outside(sql, 0))
         {
-            char c = sql[i];
-            if (c == '\'' || c == '"' || c == '[')
-                i = Skip(sql, i);
-            else if (c == '(')
-                depth++;
-            else if (c == ')')
-                depth--;
-            else if (depth == 0 && Regex.IsMatch(sql.Substring(i), @"^ELSE\b", RegexOptions.IgnoreCase) && (i == 0 || !char.IsLetterOrDigit(sql[i - 1])))
+            if (depth == 0 && Regex.IsMatch(sql.Substring(i), @"^ELSE\b", RegexOptions.IgnoreCase) && (i == 0 || !char.IsLetterOrDigit(sql[i - 1])))
                 return (sql.Substring(0, i), sql.Substring(i + 4));
         }
         return (sql, "");
+    }
+
+    /// <summary>
+    /// Each index from start that stands outside quotes and brackets, with the parenthesis depth
+    /// once that character is counted.
+    /// </summary>
+    private static IEnumerable<(int, int)> Outside(string sql, int start)
+    {
+        int depth = 0;
+        for (int i = start; i < sql.Length; i++)
+        {
+            char c = sql[i];
+            if (c == '\'' || c == '"' || c == '[')
+            {
+                i = Skip(sql, i);
+                continue;
+            }
+            if (c == '(')
+                depth++;
+            else if (c == ')')
+                depth--;
+            yield return (i, depth);
+        }
     }
 
     private static int Skip(string sql, int i)
