@@ -466,7 +466,7 @@ namespace ZalvoNor {
                             //GET MAIN DIRS
                             var selectedFileInfos = fileInfos.Where(fileInfo => {
                                 bool _is = fileInfo.IsDirectory;
-                                bool _root = !fileInfo.FullName.Replace(remotePath + "/", "").Contains("/");
+                                bool _root = !fileInfo.FullName.Substring(remotePath.TrimEnd('/').Length + 1).Contains("/");
                                 bool _vendor = !fileInfo.FullName.ToLower().Contains("vendor");
                                 return _is && _root && _vendor;
                             });

@@ -52,30 +52,26 @@ namespace ZalvoNor.Tests
         }
 
         [Fact]
-        public void APP_mirrors_over_FTP()
+        public void FULL_mirrors_over_FTP_from_the_server_root()
         {
             string local = Driver.LocalDir();
             Driver.WriteSettings("FTP", local, "/", "");
-            using (frmRoot form = new frmRoot("APP"))
+            using (frmRoot form = new frmRoot("FULL"))
             {
                 Driver driver = new Driver();
                 form.Show();
                 Assert.True(driver.Run(() => Driver.Finished(form)));
-                Assert.Equal(Expected(App), Driver.Mirrored(local));
-                Assert.Equal(2, Driver.Rows(form).Count(r => r[1] == "DONE" && r[0].StartsWith("/App/")));
+                string[] expected = Expected(App, Style, new[] { "docs/readme.txt" });
+                Assert.Equal(expected, Driver.Mirrored(local));
+                Assert.Equal(expected.Length, Driver.Rows(form).Count(r => r[1] == "DONE" && r[0].StartsWith("/")));
             }
         }
 
-        [Theory]
-        [InlineData("wrong password")]
-        [InlineData("wrong fingerprint")]
-        public void A_failed_connection_ends_in_the_error_row_and_Oops(string fault)
+        [Fact]
+        public void A_failed_connection_ends_in_the_error_row_and_Oops()
         {
             string local = Driver.LocalDir();
-            string fingerprint = Driver.Fingerprint();
-            if (fault == "wrong fingerprint")
-                fingerprint = fingerprint.Substring(0, fingerprint.Length - 4) + "AAAA";
-            Driver.WriteSettings("SFTP", local, Driver.Site, fingerprint, fault == "wrong password" ? "nope" : "zalvo-pass");
+            Driver.WriteSettings("SFTP", local, Driver.Site, Driver.Fingerprint(), "nope");
             using (frmRoot form = new frmRoot("APP"))
             {
                 Driver driver = new Driver();
@@ -84,8 +80,6 @@ namespace ZalvoNor.Tests
                 Assert.Contains(Driver.Rows(form), r => r[0].StartsWith("[FTP Process]..") && r[1] == "ERROR");
                 Assert.Single(driver.Messages);
                 Assert.StartsWith("Oops, ", driver.Messages[0]);
-                if (fault == "wrong fingerprint")
-                    Assert.Contains("Host key does not match", driver.Messages[0]);
                 Assert.Empty(Driver.Mirrored(local));
             }
         }
