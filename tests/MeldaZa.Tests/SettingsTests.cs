@@ -96,6 +96,25 @@ namespace MeldaZa.Tests
             });
             Assert.False(opened);
             Assert.Equal("C1", new IniParser(Settings.File).GetSetting("System", "CO"));
+
+            // An incomplete Save opens the dialog again; the complete second Save counts.
+            Settings.WriteSystem(new Dictionary<string, string>());
+            Settings.WithDialog<frmGenesisSettings>(() => opened = GlobalSession.OpenGenesisSettings(null, false), dialog =>
+            {
+                foreach (KeyValuePair<string, string> value in Complete())
+                {
+                    if (value.Key != "GSMSYSTEM" && value.Key != "DBNAME")
+                        Settings.Find(dialog, "txt" + value.Key).Text = value.Value;
+                }
+                ((Button)Settings.Find(dialog, "btnSave")).PerformClick();
+            }, dialog =>
+            {
+                Assert.Equal("", Settings.Find(dialog, "txtDBNAME").Text);
+                Settings.Find(dialog, "txtDBNAME").Text = "GEN";
+                ((Button)Settings.Find(dialog, "btnSave")).PerformClick();
+            });
+            Assert.True(opened);
+            Assert.NotNull(GlobalSession.DBSQL);
         }
 
         [Fact]

@@ -43,25 +43,27 @@ namespace MeldaZa.Tests
         }
 
         /// <summary>Runs show (which opens a modal dialog of type T) and hands the dialog to act once it is shown.</summary>
-        public static void WithDialog<T>(Action show, Action<T> act) where T : Form
+        /// <summary>Runs show and hands each dialog of type T that opens, in turn, to the next of acts.</summary>
+        public static void WithDialog<T>(Action show, params Action<T>[] acts) where T : Form
         {
-            bool done = false;
+            int acted = 0;
+            T last = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             Stopwatch watch = Stopwatch.StartNew();
             timer.Tick += (s, e) =>
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (dialog != null && !done)
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f != last);
+                if (dialog != null && acted < acts.Length)
                 {
-                    done = true;
-                    act(dialog);
+                    last = dialog;
+                    acts[acted++](dialog);
                 }
                 else if (watch.ElapsedMilliseconds > 10000)
                 {
                     foreach (T f in Application.OpenForms.OfType<T>().ToList())
                         f.Close();
                 }
-                if (done)
+                if (acted == acts.Length)
                     timer.Stop();
             };
             timer.Start();
@@ -74,7 +76,7 @@ namespace MeldaZa.Tests
                 timer.Stop();
                 timer.Dispose();
             }
-            Assert(done, "the dialog " + typeof(T).Name + " did not open");
+            Assert(acted == acts.Length, "the dialog " + typeof(T).Name + " did not open");
         }
 
         private static void Assert(bool condition, string message)

@@ -122,8 +122,7 @@ namespace MeldaZa.Controls
             {
                 if (!reload())
                 {
-                    OpenGenesisSettings(parent, closeafter);
-                    return false;
+                    return OpenGenesisSettings(parent, closeafter);
                 }
                 else
                 {
