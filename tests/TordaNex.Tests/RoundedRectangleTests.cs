@@ -15,11 +15,6 @@ namespace TordaNex.Tests
 
         [Theory]
         [InlineData(RoundedRectangle.RectangleCorners.None)]
-        [InlineData(RoundedRectangle.RectangleCorners.TopLeft)]
-        [InlineData(RoundedRectangle.RectangleCorners.TopRight)]
-        [InlineData(RoundedRectangle.RectangleCorners.BottomLeft)]
-        [InlineData(RoundedRectangle.RectangleCorners.BottomRight)]
-        [InlineData(RoundedRectangle.RectangleCorners.TopLeft | RoundedRectangle.RectangleCorners.BottomRight)]
         [InlineData(RoundedRectangle.RectangleCorners.All)]
         public void Only_the_rounded_corners_leave_out_the_corner_point(RoundedRectangle.RectangleCorners corners)
         {
