@@ -120,6 +120,7 @@ namespace ZalvoNor {
             // 
             // cboPROTOCOL
             // 
+            this.cboPROTOCOL.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboPROTOCOL.FormattingEnabled = true;
             this.cboPROTOCOL.Items.AddRange(new object[] {
             "SFTP",

@@ -21,7 +21,11 @@ namespace ZalvoNor {
             txtPORT.Text = ini.GetSetting(SECTION, "PORT");
             txtUSER.Text = ini.GetSetting(SECTION, "USER");
             txtPASSWORD.Text = ini.GetSetting(SECTION, "PASSWORD");
-            cboPROTOCOL.Text = ini.GetSetting(SECTION, "PROTOCOL");
+            string protocol = ini.GetSetting(SECTION, "PROTOCOL");
+            if (!cboPROTOCOL.Items.Contains(protocol)) {
+                cboPROTOCOL.Items.Add(protocol);
+            }
+            cboPROTOCOL.SelectedItem = protocol;
             txtLOCALDIR.Text = ini.GetSetting(SECTION, "LOCALDIR");
             txtSERVERDIR.Text = ini.GetSetting(SECTION, "SERVERDIR");
             txtFINGERPRINT.Text = ini.GetSetting(SECTION, "FINGERPRINT");
