@@ -15,7 +15,7 @@ namespace ZalvoNor {
         readonly string INI_ACTION = "";
         IniParser ini;
 
-        readonly string config_file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.SystemX86), "torbetec_service.ini");
+        internal static readonly string config_file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.SystemX86), "torbetec_service.ini");
         string WebDir_LOCAL = "";
         string WebDir_SERVER = "";
 

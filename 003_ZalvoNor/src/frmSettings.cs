@@ -1,6 +1,5 @@
 using MeldaZa.Controls;
 using System;
-using System.IO;
 using System.Windows.Forms;
 
 namespace ZalvoNor {
@@ -11,12 +10,11 @@ namespace ZalvoNor {
     /// </summary>
     public partial class frmSettings : Form {
         const string SECTION = "GENESIS_FTP";
-        readonly string config_file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.SystemX86), "torbetec_service.ini");
         readonly IniParser ini;
 
         public frmSettings() {
             InitializeComponent();
-            ini = new IniParser(config_file);
+            ini = new IniParser(frmRoot.config_file);
             txtHOST.Text = ini.GetSetting(SECTION, "HOST");
             txtPORT.Text = ini.GetSetting(SECTION, "PORT");
             txtUSER.Text = ini.GetSetting(SECTION, "USER");

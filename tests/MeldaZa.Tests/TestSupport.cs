@@ -42,8 +42,7 @@ namespace MeldaZa.Tests
             }
         }
 
-        /// <summary>Runs show (which opens a modal dialog of type T) and hands the dialog to act once it is shown.</summary>
-        /// <summary>Runs show and hands each dialog of type T that opens, in turn, to the next of acts.</summary>
+        /// <summary>Runs show (which opens a modal dialog of type T) and hands each dialog of type T that opens, in turn, to the next of acts.</summary>
         public static void WithDialog<T>(Action show, params Action<T>[] acts) where T : Form
         {
             int acted = 0;
