@@ -4,14 +4,17 @@
 # (password zalvo-pass) whose site tree is /home/zalvo/site; MariaDB on 3306 with the database
 # zalvo_test for the user zalvo (password zalvo-pass); the SQL Server stand-in (stubs/SqlServer)
 # on 1433 with 001_MeldaZa/src/schema.sql loaded; the service host stand-in (stubs/ServiceHost)
-# on 8780. Each PID is kept in $STATE.
+# on 8780. Each PID is kept in $STATE; start leaves servers that already run alone.
 set -u
 STATE=${STATE:-/tmp/zalvonor-servers}
 cd "$(dirname "$0")/.."
 
 wait_port() { for _ in $(seq 1 100); do (echo > "/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.2; done; echo "port $1 did not open"; return 1; }
 
+running() { for f in "$STATE"/*.pid; do [ -e "$f" ] && kill -0 "$(cat "$f")" 2>/dev/null && return 0; done; return 1; }
+
 start() {
+    if running; then echo "servers already running (PIDs in $STATE): left as they are"; return 0; fi
     mkdir -p "$STATE"
     Xvfb :99 -screen 0 1280x1024x24 -nolisten tcp -noreset > "$STATE/xvfb.log" 2>&1 &
     echo $! > "$STATE/xvfb.pid"
