@@ -68,9 +68,12 @@ namespace MeldaZa.Tests
 
             Assert.Equal(199, DBUTILITY.GetAppDeviceTrigger(longTitle).RES_MSG.Length);
 
-            // An answered row is not sent again.
+            // An answered row is not sent again, nor is its answer written over.
+            GlobalSession.DBSQL.ExecuteNonQuery("UPDATE [appDevicesTriggers] SET [RES_DATE]='2000/01/01' WHERE [RECID] IN (" + sent + "," + other + ")");
             new TriggerUtil().RunTriggers();
             Assert.Equal("9", DBUTILITY.GetAppDeviceTrigger(sent).STATUS);
+            Assert.Equal("2000/01/01", DBUTILITY.GetAppDeviceTrigger(sent).RES_DATE);
+            Assert.Equal("2000/01/01", DBUTILITY.GetAppDeviceTrigger(other).RES_DATE);
         }
 
         [Fact]

@@ -55,6 +55,11 @@ namespace MeldaZa.Tests
             Assert.Equal("&db_host=127.0.0.1&db_port=9&db_name=GEN&db_user=sa&db_pwd=pw", GlobalSession.GetDBURL());
             Assert.Equal("&user=U7", GlobalSession.GetCommonURL());
             Assert.False(GlobalSession.Open());
+            Dictionary<string, string> special = Complete();
+            special["DBPWD"] = "p&w+1";
+            Settings.WriteSystem(special);
+            Assert.True(GlobalSession.reload());
+            Assert.EndsWith("&db_user=sa&db_pwd=p%26w%2B1", GlobalSession.GetDBURL());
 
             Dictionary<string, string> partial = Complete();
             partial.Remove("DBNAME");

@@ -41,6 +41,7 @@ namespace MeldaZa.Tests
             {
                 Assert.Equal("'12.5'", Utils.SQLformat((decimal?)12.5m));
                 Assert.Equal("'12.5'", Utils.SQLformat((float?)12.5f));
+                Assert.Equal("'2024-06-04T10:15:00.000'", Utils.SQLformat((DateTime?)new DateTime(2024, 6, 4, 10, 15, 0)));
             }
             finally
             {
@@ -133,6 +134,7 @@ namespace MeldaZa.Tests
             Assert.Equal("Apples[A1]", new SpecialObj("A1") { Text = "Apples" }.ToString());
             Assert.Equal("A1", new SpecialObj("A1") { Text = "A1" }.ToString());
             Assert.Equal(new SpecialObj("A1", "B"), new SpecialObj("A1", "B") { Value3 = "x" });
+            Assert.True(new HashSet<SpecialObj> { new SpecialObj("A1", "B") { Value3 = "x" } }.Contains(new SpecialObj("A1", "B") { Value3 = "y" }));
             Assert.NotEqual(new SpecialObj("A1", "B"), new SpecialObj("A1", "C"));
             SysDeviceTriggers trigger = new SysDeviceTriggers { RECID = 3, TITLE = "T" };
             SysDeviceTriggers copy = (SysDeviceTriggers)trigger.Clone();

@@ -94,11 +94,13 @@ namespace MeldaZa.Controls
                 if (string.IsNullOrEmpty(serv_connection_user)) serv_connection_user = DBSQL.connection_user;
                 if (string.IsNullOrEmpty(serv_connection_pwd)) serv_connection_pwd = DBSQL.connection_pwd;
 
-                result = "&db_host=" + serv_connection_host +
-                        "&db_port=" + serv_connection_port +
-                        "&db_name=" + DBSQL.connection_db +
-                        "&db_user=" + serv_connection_user +
-                        "&db_pwd=" + serv_connection_pwd;
+                // Each value is escaped, so a character such as & or + in it reaches the service
+                // as it is.
+                result = "&db_host=" + Uri.EscapeDataString(serv_connection_host) +
+                        "&db_port=" + Uri.EscapeDataString(serv_connection_port) +
+                        "&db_name=" + Uri.EscapeDataString(DBSQL.connection_db) +
+                        "&db_user=" + Uri.EscapeDataString(serv_connection_user) +
+                        "&db_pwd=" + Uri.EscapeDataString(serv_connection_pwd);
             }
             else
             {

@@ -43,8 +43,9 @@ namespace MeldaZa.Controls
                             // Reset the memory stream position for .NET
                             stream.Position = 0;
 
-                            // Convert to .NET system drawing image
-                            return System.Drawing.Image.FromStream(stream);
+                            // Convert to .NET system drawing image, read from a copy that stays
+                            // open for the image's life, since this stream is closed on return
+                            return System.Drawing.Image.FromStream(new MemoryStream(stream.ToArray()));
                         }                        
                     }                    
                 }

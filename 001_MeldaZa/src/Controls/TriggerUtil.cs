@@ -46,9 +46,9 @@ namespace MeldaZa.Controls {
 
                 int hitCnt_ = 0;
                 foreach (genAppTrigger obj in lstData_) {
-                    // Rows with a null ACTION or ACTION_TYPE are skipped entirely and get no
-                    // UPDATE.
-                    if (obj != null && obj.ACTION != null && obj.ACTION_TYPE != null) {
+                    // Rows with a null ACTION or ACTION_TYPE, and rows already answered (STATUS
+                    // other than empty or "0"), are skipped entirely and get no UPDATE.
+                    if (obj != null && obj.ACTION != null && obj.ACTION_TYPE != null && (string.IsNullOrEmpty(obj.STATUS) || obj.STATUS.Equals("0"))) {
                         try {
                             if (obj.ACTION.ToUpper().Trim() == "PUSH") {
                                 //check if already get response

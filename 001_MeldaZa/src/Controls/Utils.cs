@@ -167,7 +167,10 @@ namespace MeldaZa.Controls
                     StartInfo = psi
                 };
                 process.Start();
-                // Output is redirected but never read, so WaitForExit is the only wait.
+                // The redirected output is drained and dropped, so a long output cannot fill the
+                // pipe and block the installer before WaitForExit returns.
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
                 process.WaitForExit();
                 int exitCode = process.ExitCode;
                 process.Close();
@@ -214,6 +217,8 @@ namespace MeldaZa.Controls
                     StartInfo = psi
                 };
                 process.Start();
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
                 process.WaitForExit();
                 int exitCode = process.ExitCode;
                 process.Close();
@@ -284,6 +289,10 @@ namespace MeldaZa.Controls
                 if (service != null)
                 {
                     string path = service["PathName"] as string;
+                    // A quoted path, such as "C:\Program Files\Svc\a.exe" -k x, is cut to what the
+                    // quotes hold, so neither the quote nor the arguments reach the folder.
+                    if (path != null && path.StartsWith("\"") && path.IndexOf('"', 1) > 0)
+                        path = path.Substring(1, path.IndexOf('"', 1) - 1);
                     if (!string.IsNullOrEmpty(path))
                     {
                         int lastBackslashIndex = path.LastIndexOf('\\');
@@ -447,10 +456,9 @@ namespace MeldaZa.Controls
         /// </summary>
         public static Image ByteArrayToImage(byte[] bytesArr)
         {
-            using (MemoryStream memstream = new MemoryStream(bytesArr))
-            {
-                return Image.FromStream(memstream);
-            }
+            // The stream is left open: the image reads from it for as long as it lives.
+            MemoryStream memstream = new MemoryStream(bytesArr);
+            return Image.FromStream(memstream);
         }
 
         /// <summary>
@@ -608,8 +616,9 @@ namespace MeldaZa.Controls
             try
             {
                 request = WebRequest.Create("http://www.microsoft.com");
-                System.Net.WebResponse response = request.GetResponse();
-                string todaysDates = response.Headers["date"];
+                string todaysDates;
+                using (System.Net.WebResponse response = request.GetResponse())
+                    todaysDates = response.Headers["date"];
                 // The Date header is in the RFC 1123 form, for example "Tue, 04 Jun 2024 10:15:00
                 // GMT", so the pattern and invariant culture must match it exactly or ParseExact
                 // throws.
@@ -1325,8 +1334,8 @@ namespace MeldaZa.Controls
         }
 
         /// <summary>
-        /// The DateTime is written in current-culture ToString format, with any comma turned into a
-        /// dot; a null value gives '0'.
+        /// The DateTime is written as ISO 8601 (yyyy-MM-ddTHH:mm:ss.fff), which SQL Server reads the
+        /// same whatever its language or the machine's culture; a null value gives '0'.
         /// </summary>
         public static string SQLformat(DateTime? full_string)
         {
@@ -1334,7 +1343,7 @@ namespace MeldaZa.Controls
             {
                 if (full_string != null)
                 {
-                    string sResult = full_string.ToString().Replace("'", "''");
+                    string sResult = full_string.Value.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture).Replace("'", "''");
                     sResult = sResult.Replace(",", ".").Trim();
 
                     if (!string.IsNullOrEmpty(sResult))

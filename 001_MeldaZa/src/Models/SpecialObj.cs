@@ -48,15 +48,14 @@ namespace MeldaZa.Models
         }
 
         /// <summary>
-        /// Also mixes in Value3, so items equal by Equals can still get different hash codes and be
-        /// missed in hashed lookups.
+        /// Mixes in Value1 and Value2 alone, the fields Equals compares, so equal items share a hash
+        /// code.
         /// </summary>
         public override int GetHashCode()
         {
             int hashCode = 29335732;
             hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Value1);
             hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Value2);
-            hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Value3);
             return hashCode;
         }
     }
