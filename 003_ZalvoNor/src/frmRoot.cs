@@ -2,6 +2,7 @@ using MeldaZa.Controls;
 using Microsoft.Win32.TaskScheduler;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -109,8 +110,9 @@ namespace ZalvoNor {
                 server_protocol = "SFTP";
 
 
-                ftp_user = "deploy";
-                ftp_pwd = "<FTP_PASSWORD>";
+                // The built-in account is read from the program's configuration file, not the code.
+                ftp_user = ConfigurationManager.AppSettings["DEFAULT_FTP_USER"];
+                ftp_pwd = ConfigurationManager.AppSettings["DEFAULT_FTP_PASSWORD"];
                 server_dir = @"/var/www/html";
 
                 ini.AddSetting("GENESIS_FTP", "FINGERPRINT", ftp_fingerprint);
@@ -312,8 +314,8 @@ namespace ZalvoNor {
 
         private void OpenSettings() {
             try {
-                frmSettings frm = new frmSettings();
-                frm.ShowDialog(this);
+                using (frmSettings frm = new frmSettings())
+                    frm.ShowDialog(this);
 
                 ini = new IniParser(config_file);
 
@@ -500,6 +502,7 @@ namespace ZalvoNor {
                         }
                         logView(trigger, "[FTP Process]..", "DOWNLOADING");
                         int count = 0;
+                        int failed = 0;
                         int total_count = valid_dirs.Count;
                         foreach (var dir in valid_dirs) {
                             if (background_worker.CancellationPending) {//CANCEL IF NEEDED
@@ -565,6 +568,7 @@ namespace ZalvoNor {
                                         try {
                                             if (row_trigger != null) {
                                                 if (result.IsSuccess == false) {
+                                                    failed++;
                                                     Utils.WriteLog(fileInfo.FullName + "..." + result.Failures[0].Message, "frmRoot.cs");
                                                     logView(row_trigger, fileInfo.FullName + "..." + result.Failures[0].Message, "ERR");
                                                     logViewStyle(row_trigger, Color.Red, Color.White);
@@ -577,13 +581,26 @@ namespace ZalvoNor {
                                             // DO NOTHING
                                         }
                                     }
-                                } catch {
-                                    // DO NOTHING
+                                } catch (Exception ex) {
+                                    // A folder or file that could not be made gets its own ERR row
+                                    // and fails the run.
+                                    failed++;
+                                    Utils.WriteLog(fileInfo.FullName + "..." + ex.Message, "frmRoot.cs");
+                                    logViewStyle(addLog(fileInfo.FullName + "..." + ex.Message, "ERR"), Color.Red, Color.White);
                                 }
 
                             }
                         }
                         #endregion
+
+                        if (failed > 0) {
+                            logView(trigger, "[FTP Process]", "ERROR");
+                            logViewStyle(trigger, Color.Red, Color.White);
+                            Utils.Dictionary_Add(dtResult, 0, "X");
+                            Utils.Dictionary_Add(dtResult, 1, failed + " file(s) not downloaded");
+                            e.Result = dtResult;
+                            return;
+                        }
                     }
 
                     logView(trigger, "[FTP Process]", "DONE");

@@ -68,7 +68,7 @@ namespace ZalvoNor.Tests
         }
 
         [Fact]
-        public void A_failed_connection_ends_in_the_error_row_and_Oops()
+        public void A_failed_connection_or_file_ends_in_error_rows_and_Oops()
         {
             string local = Driver.LocalDir();
             Driver.WriteSettings("SFTP", local, Driver.Site, Driver.Fingerprint(), "nope");
@@ -81,6 +81,20 @@ namespace ZalvoNor.Tests
                 Assert.Single(driver.Messages);
                 Assert.StartsWith("Oops, ", driver.Messages[0]);
                 Assert.Empty(Driver.Mirrored(local));
+            }
+
+            // A file where the local App folder belongs: each file under it fails, and so does the run.
+            Directory.CreateDirectory(local);
+            File.WriteAllText(Path.Combine(local, "App"), "");
+            Driver.WriteSettings("SFTP", local, Driver.Site, Driver.Fingerprint());
+            using (frmRoot form = new frmRoot("APP"))
+            {
+                Driver driver = new Driver();
+                form.Show();
+                Assert.True(driver.Run(() => Driver.Finished(form)));
+                Assert.Contains(Driver.Rows(form), r => r[0] == "[FTP Process]" && r[1] == "ERROR");
+                Assert.Equal(4, Driver.Rows(form).Count(r => r[0].StartsWith(Driver.Site + "/App/") && r[1] == "ERR"));
+                Assert.Equal(new[] { "Oops, 4 file(s) not downloaded" }, driver.Messages.ToArray());
             }
         }
 
