@@ -68,6 +68,29 @@ namespace TordaNex.Tests
                 Assert.True(UiHelper.PumpUntil(() => loaded != null));
                 Assert.Equal(1, set.Relations.Count);
                 Assert.Same(parent, grid.Grid.DataSource);
+
+                // Loading the same set again keeps its relation and still reports back.
+                loaded = null;
+                grid.LoadDataSet(set, "ItemLines", parent.Columns["ITEM"], child.Columns["ITEM"], msg => loaded = msg);
+                Assert.True(UiHelper.PumpUntil(() => loaded != null));
+                Assert.Equal(1, set.Relations.Count);
+            }
+        }
+
+        [Fact]
+        public void A_grid_set_through_Grid_is_the_one_shown_and_loaded()
+        {
+            using (Form form = new Form())
+            {
+                BoldGrid grid = ShowGrid(form);
+                DataGridView old = grid.Grid;
+                DataGridView replacement = new DataGridView { AllowUserToAddRows = false };
+                grid.Grid = replacement;
+                Assert.Same(grid, replacement.Parent);
+                Assert.DoesNotContain(old, grid.Controls.Cast<Control>());
+                grid.LoadData(Sales(), msg => { });
+                Assert.True(UiHelper.PumpUntil(() => Child(grid, "lblRows").Text == "Rows : 3"));
+                Assert.Equal(3, replacement.Rows.Count);
             }
         }
 

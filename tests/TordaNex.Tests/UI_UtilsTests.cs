@@ -81,7 +81,7 @@ namespace TordaNex.Tests
         public void Byte_and_string_helpers_and_DB_readers_without_a_reader()
         {
             Assert.Equal("héllo", UI_Utils.ByteArrayToString(UI_Utils.StringToByteArray("héllo")));
-            Assert.Equal("h?llo", UI_Utils.Cp1252String(UI_Utils.StringToByteArray(" h\u00e9llo ")).Replace("??", "?"));
+            Assert.Equal("Caf\u00e9", UI_Utils.Cp1252String(new byte[] { 0x20, 0x43, 0x61, 0x66, 0xE9, 0x20 }));
             Assert.Equal("===", UI_Utils.CharReplicate("=", 3));
             Assert.Equal("", UI_Utils.CharReplicate(null, 3));
             Assert.Equal("", UI_Utils.DBString(null, "A"));

@@ -367,8 +367,9 @@ namespace TordaNex.Controls
         {
             try
             {
-                // ASCII decoding turns bytes above 127 into '?' and trims surrounding whitespace.
-                return Encoding.ASCII.GetString(mybytes).Trim();
+                // Decodes as code page 1252, so bytes above 127 keep their accented letters, and
+                // trims surrounding whitespace.
+                return Encoding.GetEncoding(1252).GetString(mybytes).Trim();
             }
             catch
             {

@@ -161,13 +161,14 @@ namespace TordaNex.Components.Grid
             {
                 try
                 {
-                    // Hidden columns are subtracted too, and the result can be negative. Example:
+                    // Only visible columns are subtracted, and the result can be negative. Example:
                     // width 500 with columns 120 and 200, each with divider 1, gives 178.
                     int space = dtGrid.Width;
 
                     foreach (DataGridViewColumn r in dtGrid.Columns)
                     {
-                        space -= r.Width + r.DividerWidth;
+                        if (r.Visible)
+                            space -= r.Width + r.DividerWidth;
                     }
 
                     return space;
@@ -267,11 +268,36 @@ namespace TordaNex.Components.Grid
                 return this.dtGrid;
             }
 
-            // Only the field is replaced. The event handlers and the Controls entry set up in
-            // InitializeComponent stay with the grid created there.
+            // The new grid takes the old one's place among the controls and its event handlers,
+            // so it is the grid that is shown, loaded and searched.
             set
             {
+                DataGridView old = this.dtGrid;
+                int index = this.Controls.GetChildIndex(old);
+                this.Controls.Remove(old);
+                old.CellContextMenuStripNeeded -= this.BoldGrid_CellContextMenuStripNeeded;
+                old.CellDoubleClick -= this.BoldGrid_CellDoubleClick;
+                old.CellFormatting -= this.BoldGrid_CellFormatting;
+                old.CellMouseEnter -= this.BoldGrid_CellMouseEnter;
+                old.CellPainting -= this.BoldGrid_CellPainting;
+                old.DataBindingComplete -= this.DataGrid_DataBindingComplete;
+                old.RowPrePaint -= this.BoldGrid_RowPrePaint;
+                old.RowsAdded -= this.BoldGrid_RowsAdded;
+                old.SelectionChanged -= this.BoldGrid_SelectionChanged;
+                old.PreviewKeyDown -= this.BoldGrid_PreviewKeyDown;
                 this.dtGrid = value;
+                value.CellContextMenuStripNeeded += this.BoldGrid_CellContextMenuStripNeeded;
+                value.CellDoubleClick += this.BoldGrid_CellDoubleClick;
+                value.CellFormatting += this.BoldGrid_CellFormatting;
+                value.CellMouseEnter += this.BoldGrid_CellMouseEnter;
+                value.CellPainting += this.BoldGrid_CellPainting;
+                value.DataBindingComplete += this.DataGrid_DataBindingComplete;
+                value.RowPrePaint += this.BoldGrid_RowPrePaint;
+                value.RowsAdded += this.BoldGrid_RowsAdded;
+                value.SelectionChanged += this.BoldGrid_SelectionChanged;
+                value.PreviewKeyDown += this.BoldGrid_PreviewKeyDown;
+                this.Controls.Add(value);
+                this.Controls.SetChildIndex(value, index);
                 this.Invalidate(); // This allows the control to redraw
             }
         }
@@ -521,9 +547,10 @@ namespace TordaNex.Components.Grid
                             dtGrid.ClearSelection();
                             ToggleGrid(true, "loading grid...");
                             DataRelation dataRelation = new DataRelation(relationName, parentC, childC, true);
-                            // Adding a relation whose name already exists in the set throws. That
-                            // error is only logged, and loaded is not called.
-                            dataSet.Relations.Add(dataRelation);
+                            // A relation whose name the set already holds, as on a second load of
+                            // the same set, is kept rather than added again.
+                            if (!dataSet.Relations.Contains(relationName))
+                                dataSet.Relations.Add(dataRelation);
 
                             dtGrid.DataSource = dataSet.Tables[0];
 
@@ -1303,6 +1330,7 @@ namespace TordaNex.Components.Grid
             this.Controls.Add(this.dtGrid);
             this.Controls.Add(this.tblStatusBar);
             this.Name = "BoldGrid";
+            this.Resize += new EventHandler(this.BoldGridView_Resize);
             this.Size = new Size(521, 297);
             this.tblStatusBar.ResumeLayout(false);
             this.tblStatusBar.PerformLayout();
