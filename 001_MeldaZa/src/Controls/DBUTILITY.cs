@@ -669,8 +669,8 @@ namespace MeldaZa.Controls
 
         /// <summary>
         /// Hands out the next document number for a company, branch, module and transaction type.
-        /// It returns the number as text, or "" when txtp is longer than 6 characters or when the
-        /// lookup throws.
+        /// It returns the number as text, or "" when txtp is longer than 6 characters, when the
+        /// lookup throws or when no number above zero could be had.
         /// </summary>
         public static string GenerateDocNo(string co, string branch,string mod, string txtp,int tempnum=10000)
         {
@@ -728,8 +728,9 @@ namespace MeldaZa.Controls
                     }
                 }
                 // PREFIX and SUFFIX stay empty on every path through this method, so the result is
-                // the bare number text. For example, a seeded 10000 becomes "10000".
-                numberstr = number.ToString();
+                // the bare number text. For example, a seeded 10000 becomes "10000". A number not
+                // above zero, when the seed changed no row, gives "".
+                numberstr = number > 0 ? number.ToString() : "";
 
             }
             catch (Exception ex)
@@ -1334,9 +1335,9 @@ namespace MeldaZa.Controls
                 {
                     int no = Utils.DBInt(dataReader, "PARAMNO");
                     string val = Utils.DBString(dataReader, "PARAMVALUE");
-                    // Dictionary.Add throws on a repeated PARAMNO. The catch below then returns
-                    // only the entries read so far, without an error.
-                    param.Add(no, val);
+                    // A repeated PARAMNO, such as one row with a NULL CO and one with '', keeps
+                    // the later value, so the rest of the rows are still read.
+                    param.Dictionary_Add(no, val);
                 }
                 dataReader.Close();
             }
@@ -1363,13 +1364,13 @@ namespace MeldaZa.Controls
             SqlDataReader dataReader = GlobalSession.DBSQL.ExecuteReader(strSQL.ToString());
             if (dataReader != null)
             {
-                // Nothing is caught here. A repeated PARAMNO, or a reader failure, reaches the
-                // caller.
+                // Nothing is caught here. A reader failure reaches the caller; a repeated
+                // PARAMNO keeps the later value.
                 while (dataReader.Read())
                 {
                     int no = Utils.DBInt(dataReader, "PARAMNO");
                     string val = Utils.DBString(dataReader, "PARAMVALUE");
-                    param.Add(no, val);
+                    param.Dictionary_Add(no, val);
                 }
                 dataReader.Close();
             }

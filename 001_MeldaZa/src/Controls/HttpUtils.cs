@@ -82,8 +82,8 @@ namespace MeldaZa.Controls
             try
             {
                 var content = JsonContent.Create(param);
-                var client = new HttpClient();
-                var request = new HttpRequestMessage
+                using (var client = new HttpClient())
+                using (var request = new HttpRequestMessage
                 {
                     Method = HttpMethod.Post,
                     RequestUri = new Uri(url),
@@ -92,7 +92,7 @@ namespace MeldaZa.Controls
                                 { "accept", "application/json" },
                                 { "Authorization", "Basic " + AuthorizationHeader },
                             }
-                };
+                })
                 using (var response = client.SendAsync(request).Result)
                 {
                     retVal = response.Content.ReadAsStringAsync().Result;                 

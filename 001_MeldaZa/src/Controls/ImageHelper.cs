@@ -66,7 +66,11 @@ namespace MeldaZa.Controls
                 {
                     using (Stream responseStream = webResponse.GetResponseStream())
                     {
-                        return System.Drawing.Image.FromStream(responseStream);
+                        // Copied into a stream that stays open for the image's life, since the
+                        // response closes on return
+                        MemoryStream imageStream = new MemoryStream();
+                        responseStream.CopyTo(imageStream);
+                        return System.Drawing.Image.FromStream(imageStream);
                     }
                 }
             }

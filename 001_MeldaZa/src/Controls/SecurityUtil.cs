@@ -13,24 +13,24 @@ namespace MeldaZa.Controls
                 UnicodeEncoding UE = new UnicodeEncoding();
                 byte[] key = UE.GetBytes(password);
 
-                FileStream fsCrypt = new FileStream(outputFile, FileMode.Create);
-
                 RijndaelManaged RMCrypto = new RijndaelManaged();
 
-                CryptoStream cs = new CryptoStream(fsCrypt,
+                // The streams are closed on every path, so a failure leaves no file locked.
+                using (FileStream fsCrypt = new FileStream(outputFile, FileMode.Create))
+                using (CryptoStream cs = new CryptoStream(fsCrypt,
                     RMCrypto.CreateEncryptor(key, key),
-                    CryptoStreamMode.Write);
+                    CryptoStreamMode.Write))
+                using (FileStream fsIn = new FileStream(inputFile, FileMode.Open))
+                {
+                    int data;
+                    while ((data = fsIn.ReadByte()) != -1)
+                        cs.WriteByte((byte)data);
 
-                FileStream fsIn = new FileStream(inputFile, FileMode.Open);
 
-                int data;
-                while ((data = fsIn.ReadByte()) != -1)
-                    cs.WriteByte((byte)data);
-
-
-                fsIn.Close();
-                cs.Close();
-                fsCrypt.Close();
+                    fsIn.Close();
+                    cs.Close();
+                    fsCrypt.Close();
+                }
             }
             catch
             {
@@ -43,24 +43,24 @@ namespace MeldaZa.Controls
             UnicodeEncoding UE = new UnicodeEncoding();
             byte[] key = UE.GetBytes(password);
 
-            FileStream fsCrypt = new FileStream(inputFile, FileMode.Open);
-
             RijndaelManaged RMCrypto = new RijndaelManaged();
 
-            CryptoStream cs = new CryptoStream(fsCrypt,
+            // The streams are closed on every path, so a wrong password leaves no file locked.
+            using (FileStream fsCrypt = new FileStream(inputFile, FileMode.Open))
+            using (CryptoStream cs = new CryptoStream(fsCrypt,
                 RMCrypto.CreateDecryptor(key, key),
-                CryptoStreamMode.Read);
+                CryptoStreamMode.Read))
+            using (FileStream fsOut = new FileStream(outputFile, FileMode.Create))
+            {
+                int data;
+                while ((data = cs.ReadByte()) != -1)
+                    fsOut.WriteByte((byte)data);
 
-            FileStream fsOut = new FileStream(outputFile, FileMode.Create);
 
-            int data;
-            while ((data = cs.ReadByte()) != -1)
-                fsOut.WriteByte((byte)data);
-
-
-            fsOut.Close();
-            cs.Close();
-            fsCrypt.Close();
+                fsOut.Close();
+                cs.Close();
+                fsCrypt.Close();
+            }
         }
     }
 
