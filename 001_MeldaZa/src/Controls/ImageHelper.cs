@@ -40,9 +40,6 @@ namespace MeldaZa.Controls
 
                             image.Write(stream);
 
-                            // Reset the memory stream position for .NET
-                            stream.Position = 0;
-
                             // Convert to .NET system drawing image, read from a copy that stays
                             // open for the image's life, since this stream is closed on return
                             return System.Drawing.Image.FromStream(new MemoryStream(stream.ToArray()));
