@@ -3,7 +3,7 @@
 # Xvfb on :99; sshd for SFTP on 2222 and pyftpdlib for FTP on 2121, both for the user zalvo
 # (password zalvo-pass) whose site tree is /home/zalvo/site; MariaDB on 3306 with the database
 # zalvo_test for the user zalvo (password zalvo-pass); the SQL Server stand-in (stubs/SqlServer)
-# on 1433 with 001_MeldaZa/src/schema.sql loaded; the service host stand-in (stubs/ServiceHost)
+# on 1433 with MeldaZa/src/schema.sql loaded; the service host stand-in (stubs/ServiceHost)
 # on 8780. Each PID is kept in $STATE; start leaves servers that already run alone.
 set -u
 STATE=${STATE:-/tmp/zalvonor-servers}
@@ -65,7 +65,7 @@ CONF
 
     # SQL Server stand-in: a TDS listener on SQLite, the MeldaZa schema run once at start.
     dotnet build stubs/SqlServer -nologo -v q -clp:ErrorsOnly -o "$STATE/sqlserver" > "$STATE/sqlserver-build.log" 2>&1 || cat "$STATE/sqlserver-build.log"
-    dotnet "$STATE/sqlserver/SqlServer.dll" 1433 001_MeldaZa/src/schema.sql "$STATE/sqlserver.db" > "$STATE/sqlserver.log" 2>&1 &
+    dotnet "$STATE/sqlserver/SqlServer.dll" 1433 MeldaZa/src/schema.sql "$STATE/sqlserver.db" > "$STATE/sqlserver.log" 2>&1 &
     echo $! > "$STATE/sqlserver.pid"
 
     # Service host stand-in: answers the set-up test and the push relay.

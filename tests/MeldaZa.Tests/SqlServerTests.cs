@@ -15,7 +15,7 @@ namespace MeldaZa.Tests
 {
     /// <summary>
     /// Through the SQL Server stand-in that .ci/servers.sh starts on 127.0.0.1:1433 with
-    /// 001_MeldaZa/src/schema.sql: settings written to the ini file, GlobalSession.reload building
+    /// MeldaZa/src/schema.sql: settings written to the ini file, GlobalSession.reload building
     /// the connector, rows put in with parameters through SQLConnector.PrepareCommand.
     /// </summary>
     public class SqlServerTests
