@@ -931,14 +931,14 @@ namespace MeldaZa.Controls
 
         }
         /// <summary>
-        /// Looks up one category at depth num, from 0 to 4. Each depth has its own table, and every
+        /// Looks up one category at a depth from 0 to 4. Each depth has its own table, and every
         /// depth above 0 must also match its parent code.
         /// </summary>
-        public static genSTKCATEGORY GetSTKCATEGORY(string co,int num, string code,string parent)
+        public static genSTKCATEGORY GetSTKCATEGORY(string co,int depth, string code,string parent)
         {
             genSTKCATEGORY obj = null;
             StringBuilder strSQL = new StringBuilder();
-            switch(num)
+            switch(depth)
             {
                 // Depth 0 has no parent column, so parent is ignored and PARENT stays unread on
                 // the result.

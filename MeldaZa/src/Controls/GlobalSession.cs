@@ -44,7 +44,7 @@ namespace MeldaZa.Controls
             BRANCH = ini.GetSetting("System", "BRANCH");
             ClientID = ini.GetSetting("System", "CLIENTID");
             ServiceHost = ini.GetSetting("System", "SERVICEHOST");
-            GSMSYSTEM = ini.GetSetting("System", "GSMSYSTEM").ToString().Equals("Y");
+            GSMSYSTEM = ini.GetSetting("System", "GSMSYSTEM").Equals("Y");
             String DB_CONNECTION_HOST = ini.GetSetting("System", "DBHOST");
             String DB_CONNECTION_PORT = ini.GetSetting("System", "DBPORT");
             String DB_CONNECTION_USER = ini.GetSetting("System", "DBUSER");

@@ -52,7 +52,7 @@ namespace MeldaZa.Controls
                 else httpWebRequest.ContentType = "application/x-www-form-urlencoded";
 
                 String json = JsonConvert.SerializeObject(param);
-                var data = Encoding.UTF8.GetBytes(json.ToString());
+                var data = Encoding.UTF8.GetBytes(json);
                 httpWebRequest.Method = method;
                 httpWebRequest.KeepAlive = true;
                 httpWebRequest.Headers.Add("authorization", AuthorizationHeader);

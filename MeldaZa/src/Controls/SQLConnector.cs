@@ -59,30 +59,30 @@ namespace MeldaZa.Controls {
         /// previous one.
         /// </summary>
         public bool Open() {
-            bool flag = false;
+            bool opened = false;
             try {
                 if (!(string.IsNullOrEmpty(connection_string))) {
                     connection = new SqlConnection(connection_string);
                     connection.Open();
-                    flag = true;
+                    opened = true;
                 }
             } catch (Exception ex) {
                 Utils.WriteLog(" [OPEN] " + ex.Message + ex.InnerException + " HOST : " + connection_host, "SQLConnector.cs");
             }
-            return flag;
+            return opened;
         }
 
         public bool Close() {
-            bool flag = false;
+            bool closed = false;
             try {
                 if (connection != null) {
                     connection.Close();
-                    flag = true;
+                    closed = true;
                 }
             } catch (Exception ex) {
                 Utils.WriteLog(" [DBConnector-Close] " + ex.Message + ex.InnerException + " HOST : " + connection_host + " DB : " + connection_db, "SQLConnector.cs");
             }
-            return flag;
+            return closed;
         }
 
         /// <summary>
@@ -91,17 +91,17 @@ namespace MeldaZa.Controls {
         /// </summary>
         public bool isOpen {
             get {
-                bool flag = false;
+                bool open = false;
                 try {
                     if (connection != null) {
                         if (connection.State != System.Data.ConnectionState.Closed && connection.State != System.Data.ConnectionState.Broken) {
-                            flag = true;
+                            open = true;
                         }
                     }
                 } catch(Exception ex) {
                     Utils.WriteLog(" [DBConnector-isOpen] " + ex.Message + ex.InnerException + " HOST : " + connection_host + " DB : " + connection_db, "SQLConnector.cs");
                 }
-                return flag;
+                return open;
             }
         }
         #region ExecuteNonQuery
@@ -116,9 +116,7 @@ namespace MeldaZa.Controls {
                 // If the connection can't be opened, return at once rather than falling through to
                 // the isOpen check.
                 if (!isOpen) {
-                    bool flag_ = Open();
-
-                    if (flag_ == false) {
+                    if (!Open()) {
                         return -1;
                     }
                 }
@@ -141,9 +139,7 @@ namespace MeldaZa.Controls {
             SqlCommand returnCommand_ = null;
             try {
                 if (!isOpen) {
-                    bool flag_ = Open();
-
-                    if (flag_ == false) {
+                    if (!Open()) {
                         return null;
                     }
                 }
@@ -165,9 +161,7 @@ namespace MeldaZa.Controls {
             Object returnData_ = -1;
             try {
                 if (!isOpen) {
-                    bool flag_ = Open();
-
-                    if (flag_ == false) {
+                    if (!Open()) {
                         return -1;
                     }
                 }
@@ -189,9 +183,7 @@ namespace MeldaZa.Controls {
             SqlDataReader returnReader_ = null;
             try {
                 if (!isOpen) {
-                    bool flag_ = Open();
-
-                    if (flag_ == false) {
+                    if (!Open()) {
                         return null;
                     }
                 }
@@ -215,9 +207,7 @@ namespace MeldaZa.Controls {
         public XmlReader ExecuteXmlReader(string queryString) {
             XmlReader returnReader_ = null;
             if (!isOpen) {
-                bool flag_ = Open();
-
-                if (flag_ == false) {
+                if (!Open()) {
                     return null;
                 }
             }
@@ -236,9 +226,7 @@ namespace MeldaZa.Controls {
             SqlDataAdapter returnAdapter_ = null;
             try {
                 if (!isOpen) {
-                    bool flag_ = Open();
-
-                    if (flag_ == false) {
+                    if (!Open()) {
                         return null;
                     }
                 }

@@ -147,16 +147,16 @@ namespace MeldaZa.Controls
         /// Runs the .NET 4 InstallUtil from the 32-bit Framework folder and blocks until it exits;
         /// the result is a message, not an exception.
         /// </summary>
-        public static string ServiceInstall(string ServiceParth)
+        public static string ServiceInstall(string ServicePath)
         {
             string retMSG = "";
             try
             {
-                string dotNetVersion = "C:\\Windows\\Microsoft.NET\\Framework\\v4.0.30319\\installutil.exe";
+                string installUtilPath = "C:\\Windows\\Microsoft.NET\\Framework\\v4.0.30319\\installutil.exe";
                 ProcessStartInfo psi = new ProcessStartInfo
                 {
-                    FileName = dotNetVersion,
-                    Arguments = "/i \"" + (ServiceParth ?? "").Replace("\"", "") + "\"",
+                    FileName = installUtilPath,
+                    Arguments = "/i \"" + (ServicePath ?? "").Replace("\"", "") + "\"",
                     RedirectStandardOutput = true,
                     RedirectStandardError = true,
                     UseShellExecute = false,
@@ -196,17 +196,17 @@ namespace MeldaZa.Controls
         /// Stops the service first so InstallUtil can remove it; a stop failure only yields a
         /// message and does not end the uninstall.
         /// </summary>
-        public static string ServiceUninstall(string ServiceParth, string ServiceName)
+        public static string ServiceUninstall(string ServicePath, string ServiceName)
         {
             string retMSG = "";
             try
             {
                 ServiceStop(ServiceName);
-                string dotNetVersion = "C:\\Windows\\Microsoft.NET\\Framework\\v4.0.30319\\installutil.exe";
+                string installUtilPath = "C:\\Windows\\Microsoft.NET\\Framework\\v4.0.30319\\installutil.exe";
                 ProcessStartInfo psi = new ProcessStartInfo
                 {
-                    FileName = dotNetVersion,
-                    Arguments = "/u \"" + (ServiceParth ?? "").Replace("\"", "") + "\"",
+                    FileName = installUtilPath,
+                    Arguments = "/u \"" + (ServicePath ?? "").Replace("\"", "") + "\"",
                     RedirectStandardOutput = true,
                     RedirectStandardError = true,
                     UseShellExecute = false,
@@ -367,11 +367,10 @@ namespace MeldaZa.Controls
         /// Encodes through ImageConverter, which keeps the image in its own format rather than
         /// forcing one.
         /// </summary>
-        public static byte[] converterImage(Image x)
+        public static byte[] converterImage(Image image)
         {
-            ImageConverter _imageConverter = new ImageConverter();
-            byte[] xByte = (byte[])_imageConverter.ConvertTo(x, typeof(byte[]));
-            return xByte;
+            ImageConverter imageConverter = new ImageConverter();
+            return (byte[])imageConverter.ConvertTo(image, typeof(byte[]));
         }
 
         /// <summary>
@@ -1274,15 +1273,14 @@ namespace MeldaZa.Controls
         /// Tries the exact format with invariant culture first, then the culture-dependent parse;
         /// null gives DateTime.MinValue.
         /// </summary>
-        public static DateTime Object2DateTime(string dateString, string formart)
+        public static DateTime Object2DateTime(string dateString, string format)
         {
             DateTime sRet = DateTime.MinValue;
             if (dateString != null)
             {
                 try
                 {
-                    var formarts = System.Globalization.CultureInfo.InvariantCulture;
-                    sRet = DateTime.ParseExact(dateString, formart, formarts);
+                    sRet = DateTime.ParseExact(dateString, format, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch
                 {
