@@ -15,53 +15,53 @@ namespace TordaNex.Controls.Shaping
         /// </summary>
         public static GraphicsPath Create(int x, int y, int width, int height, int radius, RoundedRectangle.RectangleCorners corners)
         {
-            int num1 = x + width;
-            int num2 = y + height;
-            int num3 = num1 - radius;
-            int num4 = num2 - radius;
-            int num5 = x + radius;
-            int num6 = y + radius;
-            int num7 = radius * 2;
-            int num8 = num1 - num7;
-            int num9 = num2 - num7;
+            int right = x + width;
+            int bottom = y + height;
+            int rightInner = right - radius;
+            int bottomInner = bottom - radius;
+            int leftInner = x + radius;
+            int topInner = y + radius;
+            int diameter = radius * 2;
+            int arcLeft = right - diameter;
+            int arcTop = bottom - diameter;
             GraphicsPath path = new GraphicsPath();
             path.StartFigure();
             // A corner whose flag is clear is drawn as two lines meeting at the exact corner
             // point, so the outline stays continuous.
-            if ((1 & (int)corners) == 1)
-                path.AddArc(x, y, num7, num7, 180f, 90f);
+            if ((corners & RectangleCorners.TopLeft) == RectangleCorners.TopLeft)
+                path.AddArc(x, y, diameter, diameter, 180f, 90f);
             else
             {
-                path.AddLine(x, num6, x, y);
-                path.AddLine(x, y, num5, y);
+                path.AddLine(x, topInner, x, y);
+                path.AddLine(x, y, leftInner, y);
             }
-            path.AddLine(num5, y, num3, y);
-            if ((2 & (int)corners) == 2)
-                path.AddArc(num8, y, num7, num7, 270f, 90f);
+            path.AddLine(leftInner, y, rightInner, y);
+            if ((corners & RectangleCorners.TopRight) == RectangleCorners.TopRight)
+                path.AddArc(arcLeft, y, diameter, diameter, 270f, 90f);
             else
             {
-                path.AddLine(num3, y, num1, y);
-                path.AddLine(num1, y, num1, num6);
+                path.AddLine(rightInner, y, right, y);
+                path.AddLine(right, y, right, topInner);
             }
-            path.AddLine(num1, num6, num1, num4);
+            path.AddLine(right, topInner, right, bottomInner);
             // BottomRight (8) is tested before BottomLeft (4) because corners are visited in
             // clockwise order.
-            if ((8 & (int)corners) == 8)
-                path.AddArc(num8, num9, num7, num7, 0.0f, 90f);
+            if ((corners & RectangleCorners.BottomRight) == RectangleCorners.BottomRight)
+                path.AddArc(arcLeft, arcTop, diameter, diameter, 0.0f, 90f);
             else
             {
-                path.AddLine(num1, num4, num1, num2);
-                path.AddLine(num1, num2, num3, num2);
+                path.AddLine(right, bottomInner, right, bottom);
+                path.AddLine(right, bottom, rightInner, bottom);
             }
-            path.AddLine(num3, num2, num5, num2);
-            if ((4 & (int)corners) == 4)
-                path.AddArc(x, num9, num7, num7, 90f, 90f);
+            path.AddLine(rightInner, bottom, leftInner, bottom);
+            if ((corners & RectangleCorners.BottomLeft) == RectangleCorners.BottomLeft)
+                path.AddArc(x, arcTop, diameter, diameter, 90f, 90f);
             else
             {
-                path.AddLine(num5, num2, x, num2);
-                path.AddLine(x, num2, x, num4);
+                path.AddLine(leftInner, bottom, x, bottom);
+                path.AddLine(x, bottom, x, bottomInner);
             }
-            path.AddLine(x, num4, x, num6);
+            path.AddLine(x, bottomInner, x, topInner);
             path.CloseFigure();
             return path;
         }
