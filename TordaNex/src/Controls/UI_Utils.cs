@@ -28,10 +28,10 @@ namespace TordaNex.Controls
         logDirInfo.Create();
       // Creates the day's file on the first write and opens it in append mode after that, so
       // earlier entries are kept.
-      StreamWriter logFileStream = new StreamWriter((Stream) (!logFileInfo.Exists ? logFileInfo.Create() : (Stream) new FileStream(logfilepath, FileMode.Append)));
+      StreamWriter logFileStream = new StreamWriter(!logFileInfo.Exists ? logFileInfo.Create() : new FileStream(logfilepath, FileMode.Append));
       // Each entry is the time, the caller label in parentheses, the text, then a line of 30 '='
       // characters as a separator.
-      logFileStream.WriteLine(DateTime.Now.ToString("HH:mm:ss") + "(" + filename + ") -> " + strLog + "\n" + Controls.UI_Utils.CharReplicate("=", 30));
+      logFileStream.WriteLine(DateTime.Now.ToString("HH:mm:ss") + "(" + filename + ") -> " + strLog + "\n" + CharReplicate("=", 30));
       logFileStream.Close();
     }
 
@@ -53,9 +53,9 @@ namespace TordaNex.Controls
             // operand non-negative, because C# % can return a negative value. Example: a Wednesday
             // (3) with Monday (1) gives (7+3-1)%7 = 2, so the result is the Monday two days
             // earlier.
-            int num = (7 + dt.DayOfWeek - d) % 7;
+            int daysBack = (7 + dt.DayOfWeek - d) % 7;
             // .Date drops the time, so the result is midnight.
-            return dt.AddDays((double)-1 * (double)num).Date;
+            return dt.AddDays(-daysBack).Date;
         }
 
         /// <summary>
@@ -64,8 +64,8 @@ namespace TordaNex.Controls
         /// </summary>
         public static DateTime RoundUp(this DateTime dt, TimeSpan d)
         {
-            long num = dt.Ticks % d.Ticks;
-            return new DateTime(dt.Ticks + (num != 0L ? d.Ticks - num : 0L), dt.Kind);
+            long remainder = dt.Ticks % d.Ticks;
+            return new DateTime(dt.Ticks + (remainder != 0L ? d.Ticks - remainder : 0L), dt.Kind);
         }
 
         /// <summary>
@@ -73,35 +73,35 @@ namespace TordaNex.Controls
         /// </summary>
         public static DateTime RoundDown(this DateTime dt, TimeSpan d)
         {
-            long num = dt.Ticks % d.Ticks;
-            return new DateTime(dt.Ticks - num, dt.Kind);
+            long remainder = dt.Ticks % d.Ticks;
+            return new DateTime(dt.Ticks - remainder, dt.Kind);
         }
 
         public static DateTime RoundToNearest(this DateTime dt, TimeSpan d)
         {
-            long num = dt.Ticks % d.Ticks;
+            long remainder = dt.Ticks % d.Ticks;
             // The comparison is strict, so an exact half rounds down. With 15 minutes, 10:07:30
             // becomes 10:00 and 10:08 becomes 10:15.
-            long ticks = num > d.Ticks / 2L ? d.Ticks : 0L;
-            return new DateTime(dt.Ticks + ticks - num, dt.Kind);
+            long ticks = remainder > d.Ticks / 2L ? d.Ticks : 0L;
+            return new DateTime(dt.Ticks + ticks - remainder, dt.Kind);
         }
 
         /// <summary>
         /// First tries the exact format with the invariant culture. If that fails, it falls back to
         /// a parse that depends on the current culture. Null gives DateTime.MinValue.
         /// </summary>
-        public static DateTime Object2DateTime(string dateString, string formart)
+        public static DateTime Object2DateTime(string dateString, string format)
         {
             DateTime result = DateTime.MinValue;
             if (dateString != null)
             {
                 try
                 {
-                    result = DateTime.ParseExact(dateString, formart, (IFormatProvider)CultureInfo.InvariantCulture);
+                    result = DateTime.ParseExact(dateString, format, CultureInfo.InvariantCulture);
                 }
                 catch
                 {
-                    result = TordaNex.Controls.UI_Utils.Object2DateTime((object)dateString);
+                    result = Object2DateTime(dateString);
                 }
             }
             return result;
@@ -120,7 +120,7 @@ namespace TordaNex.Controls
                 }
                 catch (Exception ex)
                 {
-                    Console.Error.WriteLine("{Object2DateTime} Value[" + (object)obj + "] :" + ex.Message);
+                    Console.Error.WriteLine("{Object2DateTime} Value[" + obj + "] :" + ex.Message);
                 }
             }
             return result;
@@ -136,11 +136,11 @@ namespace TordaNex.Controls
                 {
                     // Stripping leaves digits, ',', '.' and '-'. "12 kg" gives 12, but "1,234" and
                     // "12.0" do not parse as integers and give 0.
-                    long.TryParse(TordaNex.Controls.UI_Utils.RemoveNonNumberDigitsAndCharacters(obj.ToString()), out result);
+                    long.TryParse(RemoveNonNumberDigitsAndCharacters(obj.ToString()), out result);
                 }
                 catch (Exception ex)
                 {
-                    Console.Error.WriteLine("{Object2Long} Value[" + (object)obj + "] :" + ex.Message);
+                    Console.Error.WriteLine("{Object2Long} Value[" + obj + "] :" + ex.Message);
                 }
             }
             return result;
@@ -152,7 +152,7 @@ namespace TordaNex.Controls
         /// </summary>
         public static byte[] Object2Bytes(object obj)
         {
-            byte[] numArray = new byte[0];
+            byte[] result = new byte[0];
             if (obj != null)
             {
                 try
@@ -161,15 +161,15 @@ namespace TordaNex.Controls
                 }
                 catch (Exception ex)
                 {
-                    Console.Error.WriteLine("{Object2Bytes} Value[" + (object)obj + "] :" + ex.Message);
+                    Console.Error.WriteLine("{Object2Bytes} Value[" + obj + "] :" + ex.Message);
                 }
             }
-            return numArray;
+            return result;
         }
 
         public static int Object2Int(object obj)
         {
-            int num = 0;
+            int result = 0;
             if (obj != null)
             {
                 try
@@ -177,14 +177,14 @@ namespace TordaNex.Controls
                     // Goes through the decimal conversion, so the current UI culture applies.
                     // Math.Round on a decimal rounds half to even: "12.5" gives 12 and "13.5"
                     // gives 14. Values outside int range throw inside the try and leave 0.
-                    num = Convert.ToInt32(Math.Round(TordaNex.Controls.UI_Utils.Object2Decimal(TordaNex.Controls.UI_Utils.RemoveNonNumberDigitsAndCharacters(obj.ToString())), 0));
+                    result = Convert.ToInt32(Math.Round(Object2Decimal(RemoveNonNumberDigitsAndCharacters(obj.ToString())), 0));
                 }
                 catch (Exception ex)
                 {
-                    Console.Error.WriteLine("{Object2Int} Value[" + (object)obj + "] :" + ex.Message);
+                    Console.Error.WriteLine("{Object2Int} Value[" + obj + "] :" + ex.Message);
                 }
             }
-            return num;
+            return result;
         }
 
         public static short Object2short(object obj)
@@ -215,7 +215,7 @@ namespace TordaNex.Controls
                 }
                 catch (Exception ex)
                 {
-                    Console.Error.WriteLine("{Object2Float} Value[" + (object)obj + "] :" + ex.Message);
+                    Console.Error.WriteLine("{Object2Float} Value[" + obj + "] :" + ex.Message);
                 }
             }
             return result;
@@ -227,7 +227,7 @@ namespace TordaNex.Controls
         /// </summary>
         public static byte[] Object2Image(object obj)
         {
-            byte[] numArray = (byte[])null;
+            byte[] result = null;
             if (obj != null)
             {
                 try
@@ -238,7 +238,7 @@ namespace TordaNex.Controls
                 {
                 }
             }
-            return numArray;
+            return result;
         }
 
         public static double Object2Double(object obj)
@@ -252,7 +252,7 @@ namespace TordaNex.Controls
                 }
                 catch (Exception ex)
                 {
-                    Console.Error.WriteLine("{Object2Double} Value[" + (object)obj + "] :" + ex.Message);
+                    Console.Error.WriteLine("{Object2Double} Value[" + obj + "] :" + ex.Message);
                 }
             }
             return result;
@@ -271,17 +271,17 @@ namespace TordaNex.Controls
                     // Any text containing '(' gives zero, so "(12.50)" is not read as a number.
                     if (obj.ToString().Contains("("))
                         return Decimal.Zero;
-                    string str1 = TordaNex.Controls.UI_Utils.RemoveNonNumberDigitsAndCharacters(obj.ToString());
+                    string digits = RemoveNonNumberDigitsAndCharacters(obj.ToString());
                     string numberDecimalSeparator = CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator;
                     // Rewrites the other separator to the culture's decimal separator. In a '.'
                     // culture "1,5" becomes 1.5. "1,234.56" then has two separators, fails, and
                     // yields 0.
-                    string str2 = numberDecimalSeparator != "," ? str1.ToString().Replace(",", numberDecimalSeparator) : str1.ToString().Replace(".", numberDecimalSeparator);
-                    return Convert.ToDecimal(str2, (IFormatProvider)CultureInfo.CurrentUICulture);
+                    string number = numberDecimalSeparator != "," ? digits.Replace(",", numberDecimalSeparator) : digits.Replace(".", numberDecimalSeparator);
+                    return Convert.ToDecimal(number, CultureInfo.CurrentUICulture);
                 }
                 catch (Exception ex)
                 {
-                    Console.Error.WriteLine("{Object2Decimal} Value[" + (object)obj + "] :" + ex.Message);
+                    Console.Error.WriteLine("{Object2Decimal} Value[" + obj + "] :" + ex.Message);
                 }
             }
             return result;
@@ -317,9 +317,9 @@ namespace TordaNex.Controls
                     if (!string.IsNullOrEmpty(obj))
                     {
                         string numberDecimalSeparator = CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator;
-                        string text = TordaNex.Controls.UI_Utils.RemoveNonNumberDigitsAndCharacters(obj.ToString());
+                        string text = RemoveNonNumberDigitsAndCharacters(obj);
                         string str = numberDecimalSeparator != "," ? text.Replace(",", numberDecimalSeparator) : text.Replace(".", numberDecimalSeparator);
-                        return Decimal.Parse(str, (IFormatProvider)CultureInfo.CurrentUICulture);
+                        return Decimal.Parse(str, CultureInfo.CurrentUICulture);
                     }
                 }
                 catch (Exception ex)
@@ -335,7 +335,7 @@ namespace TordaNex.Controls
             // Keeps '-' wherever it appears: "$-1 234,5" becomes "-1234,5", while "12-3" stays and
             // fails to parse.
             char[] numericChars = "0123456789,.-".ToCharArray();
-            return new string(((IEnumerable<char>)text).Where<char>((Func<char, bool>)(c => ((IEnumerable<char>)numericChars).Any<char>((Func<char, bool>)(n => (int)n == (int)c)))).ToArray<char>());
+            return new string(text.Where(c => numericChars.Any(n => n == c)).ToArray());
         }
 
         public static bool Object2Bool(object obj)
@@ -350,7 +350,7 @@ namespace TordaNex.Controls
                 }
                 catch (Exception ex)
                 {
-                    Console.Error.WriteLine("{Object2Bool} Value[" + (object)obj + "] :" + ex.Message);
+                    Console.Error.WriteLine("{Object2Bool} Value[" + obj + "] :" + ex.Message);
                 }
             }
             return result;
@@ -373,7 +373,7 @@ namespace TordaNex.Controls
             }
             catch
             {
-                return TordaNex.Controls.UI_Utils.ByteArrayToString(mybytes);
+                return ByteArrayToString(mybytes);
             }
         }
 
@@ -417,7 +417,7 @@ namespace TordaNex.Controls
                 // "true", "y" and "yes" in any case give 1, which covers bit columns read as
                 // "True". Other text is rounded through Object2Int, and "false" strips to empty
                 // and gives 0.
-                result = str.ToLower().Equals("true") || str.ToLower().Equals("y") || str.ToLower().Equals("yes") ? 1 : TordaNex.Controls.UI_Utils.Object2Int((object)str);
+                result = str.ToLower().Equals("true") || str.ToLower().Equals("y") || str.ToLower().Equals("yes") ? 1 : Object2Int(str);
             }
             catch (Exception ex)
             {
@@ -433,7 +433,7 @@ namespace TordaNex.Controls
             {
                 if (dataReader == null || string.IsNullOrEmpty(column) || dataReader.IsClosed || dataReader[column] == null)
                     return Decimal.Zero;
-                result = TordaNex.Controls.UI_Utils.Object2Decimal(dataReader[column].ToString());
+                result = Object2Decimal(dataReader[column].ToString());
             }
             catch (Exception ex)
             {
@@ -444,19 +444,19 @@ namespace TordaNex.Controls
 
         public static long DBLong(System.Data.SqlClient.SqlDataReader dataReader, string column)
         {
-            long num = 0;
+            long result = 0;
             try
             {
                 if (dataReader == null || string.IsNullOrEmpty(column) || dataReader.IsClosed || dataReader[column] == null)
                     return 0;
                 // Receives a string, so DBNull gives 0 rather than Object2Long's -1 for null.
-                num = TordaNex.Controls.UI_Utils.Object2Long(dataReader[column].ToString());
+                result = Object2Long(dataReader[column].ToString());
             }
             catch (Exception ex)
             {
                 Console.Error.WriteLine("{DBLong}[" + column + "]:" + ex.Message);
             }
-            return num;
+            return result;
         }
 
         /// <summary>
@@ -482,8 +482,8 @@ namespace TordaNex.Controls
         public static object Dictionary_Value(this Dictionary<string, object> dic, string key)
         {
             if (dic == null)
-                return (object)"";
-            return !dic.ContainsKey(key) ? (object)"" : dic[key];
+                return "";
+            return !dic.ContainsKey(key) ? "" : dic[key];
         }
 
         /// <summary>
