@@ -1023,8 +1023,8 @@ namespace TordaNex.Components.Grid
             try
             {
                 // Reading DataGridWidth also sets every visible column to AllCells auto-size, so
-                // n_W is the width the content needs.
-                int n_W = DataGridWidth; // Determine Width Needed To Display Allm Columns
+                // neededWidth is the width the content needs.
+                int neededWidth = DataGridWidth; // Determine Width Needed To Display Allm Columns
                 // last_vis stays 0 when a filler column is named, so only the "no visible columns"
                 // case (-1) skips resizing.
                 int last_vis = 0;
@@ -1037,7 +1037,7 @@ namespace TordaNex.Components.Grid
                 if (last_vis >= 0)
                 {
                     // Set Grid To Fill The Container
-                    if (dtGrid.Width >= n_W)
+                    if (dtGrid.Width >= neededWidth)
                     {
                         dtGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
                         if (!string.IsNullOrEmpty(filler_Column))
