@@ -105,7 +105,7 @@ namespace ZalvoNor
             }
             catch (Exception ex)
             {
-                MessageBox.Show(this, @ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -169,9 +169,9 @@ namespace ZalvoNor
                     string scannedFingerprint;
                     // This session is used only to read the host key. It is disposed before the
                     // real connection is opened.
-                    using (Session session__ = new Session())
+                    using (Session scanSession = new Session())
                     {
-                        scannedFingerprint = session__.ScanFingerprint(sessionOptions, "SHA-256");
+                        scannedFingerprint = scanSession.ScanFingerprint(sessionOptions, "SHA-256");
                     }
                     // DoWork runs on the worker thread, so the trust prompt is marshalled to the
                     // UI thread with Invoke. The worker blocks until the user answers.
@@ -284,7 +284,7 @@ namespace ZalvoNor
             {
                 toggleStatus(false, "");
                 // An empty error message falls back to a fixed text.
-                MessageBox.Show(this, string.IsNullOrEmpty(Utils.Dictionary_Value(myResults,1))?"Oops, Syntax Error!!" : Utils.Dictionary_Value(myResults, 1), @Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, string.IsNullOrEmpty(Utils.Dictionary_Value(myResults,1))?"Oops, Syntax Error!!" : Utils.Dictionary_Value(myResults, 1), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -309,7 +309,7 @@ namespace ZalvoNor
 
         private void txtHistory_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var myValue = (string)txtHistory.Text;
+            var myValue = txtHistory.Text;
             if (!string.IsNullOrEmpty(myValue))
             {
                 ParentURL = myValue;

@@ -216,25 +216,25 @@ namespace ZalvoNor {
             }
         }
         private void DisplayMSG() {
-            StringBuilder x = new StringBuilder();
-            x.AppendLine("LEVEL: " + UPDATELEVEL.ToString());
-            x.AppendLine("HOST: " + FTP_HOST);
-            x.AppendLine("LOCAL DIR: " + WebDir_LOCAL);
-            lblMSG.Text = x.ToString();
+            StringBuilder message = new StringBuilder();
+            message.AppendLine("LEVEL: " + UPDATELEVEL.ToString());
+            message.AppendLine("HOST: " + FTP_HOST);
+            message.AppendLine("LOCAL DIR: " + WebDir_LOCAL);
+            lblMSG.Text = message.ToString();
         }
 
         private void Toggle(bool check) {
             btnSettings.Enabled = !check;
         }
 
-        private void logView(ListViewItem trigger, string title, string subtile) {
+        private void logView(ListViewItem trigger, string title, string subtitle) {
             try {
                 if (this.IsHandleCreated) {
                     this.BeginInvoke((System.Action)(() => {
                         try {
                             if (trigger != null) {
                                 trigger.Text = title;
-                                trigger.SubItems[1].Text = subtile;
+                                trigger.SubItems[1].Text = subtitle;
                             }
                         } catch (Exception) {
                             // DO NOTHING
@@ -245,7 +245,7 @@ namespace ZalvoNor {
                 try {
                     if (trigger != null) {
                         trigger.Text = title;
-                        trigger.SubItems[1].Text = subtile;
+                        trigger.SubItems[1].Text = subtitle;
                     }
                 } catch (Exception) {
                     // DO NOTHING
@@ -467,10 +467,10 @@ namespace ZalvoNor {
 
                             //GET MAIN DIRS
                             var selectedFileInfos = fileInfos.Where(fileInfo => {
-                                bool _is = fileInfo.IsDirectory;
-                                bool _root = !fileInfo.FullName.Substring(remotePath.TrimEnd('/').Length + 1).Contains("/");
-                                bool _vendor = !fileInfo.FullName.ToLower().Contains("vendor");
-                                return _is && _root && _vendor;
+                                bool isDirectory = fileInfo.IsDirectory;
+                                bool isTopLevel = !fileInfo.FullName.Substring(remotePath.TrimEnd('/').Length + 1).Contains("/");
+                                bool outsideVendor = !fileInfo.FullName.ToLower().Contains("vendor");
+                                return isDirectory && isTopLevel && outsideVendor;
                             });
 
                             logView(trigger, "[FTP Process]..", "PREPARING");
