@@ -700,13 +700,13 @@ namespace MeldaZa.Controls
         /// Numeric SQL literals are emitted quoted, as '123'; a null value gives '0' rather than
         /// NULL.
         /// </summary>
-        public static string SQLformat(long? full_string)
+        public static string SQLformat(long? value)
         {
             try
             {
-                if (full_string != null)
+                if (value != null)
                 {
-                    string sResult = full_string.ToString().Replace("'", "''");
+                    string sResult = value.ToString().Replace("'", "''");
                     // Turns a comma decimal separator from current-culture ToString into a dot, so
                     // the text does not depend on the machine culture.
                     sResult = sResult.Replace(",", ".").Trim();
@@ -1311,11 +1311,11 @@ namespace MeldaZa.Controls
         /// <summary>
         /// Null and false both give '0'; only true gives '1'.
         /// </summary>
-        public static string SQLformat(bool? full_string)
+        public static string SQLformat(bool? value)
         {
             try
             {
-                if (full_string == true)
+                if (value == true)
                 {
                     return "'1'";
                 }
@@ -1335,13 +1335,13 @@ namespace MeldaZa.Controls
         /// The DateTime is written as ISO 8601 (yyyy-MM-ddTHH:mm:ss.fff), which SQL Server reads the
         /// same whatever its language or the machine's culture; a null value gives '0'.
         /// </summary>
-        public static string SQLformat(DateTime? full_string)
+        public static string SQLformat(DateTime? value)
         {
             try
             {
-                if (full_string != null)
+                if (value != null)
                 {
-                    string sResult = full_string.Value.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture).Replace("'", "''");
+                    string sResult = value.Value.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture).Replace("'", "''");
                     sResult = sResult.Replace(",", ".").Trim();
 
                     if (!string.IsNullOrEmpty(sResult))
@@ -1370,13 +1370,13 @@ namespace MeldaZa.Controls
         /// A float of 12.5 under a "," culture becomes "12,5" and then '12.5'; a null value gives
         /// '0'.
         /// </summary>
-        public static string SQLformat(float? full_string)
+        public static string SQLformat(float? value)
         {
             try
             {
-                if (full_string != null)
+                if (value != null)
                 {
-                    string sResult = full_string.ToString().Replace("'", "''");
+                    string sResult = value.ToString().Replace("'", "''");
                     sResult = sResult.Replace(",", ".").Trim();
 
                     if (!string.IsNullOrEmpty(sResult))
@@ -1405,13 +1405,13 @@ namespace MeldaZa.Controls
         /// Same as the float overload: decimal text with a dot separator in quotes, and '0' for
         /// null.
         /// </summary>
-        public static string SQLformat(decimal? full_string)
+        public static string SQLformat(decimal? value)
         {
             try
             {
-                if (full_string != null)
+                if (value != null)
                 {
-                    string sResult = full_string.ToString().Replace("'", "''");
+                    string sResult = value.ToString().Replace("'", "''");
                     sResult = sResult.Replace(",", ".").Trim();
 
                     if (!string.IsNullOrEmpty(sResult))
@@ -1440,13 +1440,13 @@ namespace MeldaZa.Controls
         /// Integers have no separator to fix, so a value of 42 becomes '42'; a null value gives
         /// '0'.
         /// </summary>
-        public static string SQLformat(int? full_string)
+        public static string SQLformat(int? value)
         {
             try
             {
-                if (full_string != null)
+                if (value != null)
                 {
-                    string sResult = full_string.ToString().Replace("'", "''");
+                    string sResult = value.ToString().Replace("'", "''");
                     sResult = sResult.Replace(",", ".").Trim();
 
                     if (!string.IsNullOrEmpty(sResult))
